@@ -1,0 +1,6 @@
+/// <summary>
+/// Golpe de la rata
+/// </summary>
+public class AtaqueMelee : AtaqueGolpe
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Movimiento de la rata
+/// </summary>
+public class BasicChase : Movimiento
+{
+}

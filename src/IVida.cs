@@ -1,0 +1,7 @@
+/// <summary>
+/// Lo que puede recibir daño
+/// </summary>
+public interface IVida
+{
+    void PerderVida(int _Valor);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Movimiento de la mosca
+/// </summary>
+public class RandomPatrol : Movimiento
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Disparo de la mosca
+/// </summary>
+public class Torreta : AtaqueDisparo
+{
+}
