@@ -10,11 +10,11 @@ SceneManager.LoadScene("Nivel");
 Motor.Avanzar(Motor.Paso);
 
 Console.WriteLine("1. Carga el nivel");
+var jugador = GameObject.Find("Jugador").GetComponent<Jugador>();
 GameObject.Find("Musica").GetComponent<MusicaAmbiental>().ReproducirMusica1();
 Informe();
 
 Console.WriteLine("2. Mover");
-var jugador = GameObject.Find("Jugador").GetComponent<Jugador>();
 jugador.movimiento.VistaIzquierda.AddListener(() => Console.WriteLine("   mira a la izquierda"));
 jugador.movimiento.VistaDerecha.AddListener(() => Console.WriteLine("   mira a la derecha"));
 jugador.OnMover(Entrada(InputActionPhase.Started));
@@ -86,14 +86,15 @@ Console.WriteLine("   3 s después");
 Informe();
 
 Console.WriteLine("7. El puente y las puertas");
-GameObject.Find("Musica").GetComponent<MusicaAmbiental>().ReproducirMusica2();
-GameObject.Find("Musica").GetComponent<MusicaAmbiental>().ReproducirMusicaBoss();
+var musica = GameObject.Find("Musica").GetComponent<MusicaAmbiental>();
+musica.ReproducirMusica2();
+musica.ReproducirMusicaBoss();
 
 static InputAction.CallbackContext Entrada(InputActionPhase fase, float x = 0, float y = 0) => new(fase, new Vector2(x, y));
 
-static void Disparar()
+// Solo antes del reinicio: usa el jugador del primer nivel
+void Disparar()
 {
-    var jugador = GameObject.Find("Jugador").GetComponent<Jugador>();
     jugador.OnDisparar(Entrada(InputActionPhase.Started));
     jugador.OnDisparar(Entrada(InputActionPhase.Canceled));
 }

@@ -74,7 +74,7 @@ namespace UnityEngine
                 var m = t.GetMethod(metodo, Miembros);
                 if (m != null)
                 {
-                    m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args.Length == 0 ? null : args, null);
+                    m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
                     return;
                 }
             }

@@ -139,7 +139,7 @@ namespace UnityEngine
         public void Play()
         {
             isPlaying = true;
-            Console.WriteLine($"{gameObject.name} suena: {clip?.name}");
+            PlayOneShot(clip);
         }
 
         public void PlayOneShot(AudioClip clip) => Console.WriteLine($"{gameObject.name} suena: {clip?.name}");
