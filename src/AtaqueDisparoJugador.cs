@@ -31,16 +31,15 @@ public class AtaqueDisparoJugador : AtaqueDisparo
     {
         if (Disparando)
         {
-            // Release is ignored while the player is in Golpear, leaving Disparando true with no
-            // refresh started.
+            base.TerminarAtaque();
+
+            // Only one refresh runs at a time, so repeated releases never stack timers.
+            if (Coroutine == null)
+                Coroutine = StartCoroutine(RefrescarAtaque());
+
+            // A release during a strike leaves the strike's state.
             if (EstadoJugador.Checar(Estado.Ninguno) || EstadoJugador.Checar(Estado.Disparar) || EstadoJugador.Checar(Estado.Mover))
             {
-                base.TerminarAtaque();
-
-                // Only one refresh runs at a time, so repeated releases never stack timers.
-                if (Coroutine == null)
-                    Coroutine = StartCoroutine(RefrescarAtaque());
-
                 EstadoJugador.Vaciar();
             }
         }

@@ -21,11 +21,10 @@ public class AtaqueGolpeJugador : AtaqueGolpe
     }
     public override void TerminarAtaque()
     {
-        // Unlike the shot, this invokes FinalizarAtaque directly and never calls the base end,
-        // with no cooldown flag.
+        // Unlike the shot, there is no cooldown flag.
         if (EstadoJugador.Checar(Estado.Ninguno) || EstadoJugador.Checar(Estado.Golpear) || EstadoJugador.Checar(Estado.Mover))
         {
-            FinalizarAtaque?.Invoke();
+            base.TerminarAtaque();
             EstadoJugador.Vaciar();
         }
     }

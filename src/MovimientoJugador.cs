@@ -42,11 +42,10 @@ public class MovimientoJugador : Movimiento
     }
     public void TerminarMovimiento()
     {
-        // Releasing movement during an attack keeps the direction and the attack state, so the
-        // body keeps sliding until that attack ends.
+        // Releasing movement always stops the body; during an attack the attack state stays.
+        AsignarDireccion(Vector2.zero);
         if (EstadoJugador.Checar(Estado.Mover) || EstadoJugador.Checar(Estado.Ninguno))
         {
-            AsignarDireccion(Vector2.zero);
             EstadoJugador.Vaciar();
         }
     }

@@ -13,6 +13,8 @@ public abstract class Vida : MonoBehaviour, IVida
     public abstract void Morir();
     public void PerderVida(int _Valor)
     {
+        // Once dead, further hits do nothing, so Morir runs only once.
+        if (puntosDeVida <= 0) return;
         puntosDeVida -= _Valor;
         // Health is clamped at zero, so overkill never goes negative.
         puntosDeVida = Mathf.Max(puntosDeVida, 0);

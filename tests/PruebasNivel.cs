@@ -52,8 +52,9 @@ public class PruebasNivel
         Motor.Avanzar(1f);
         jugador.OnMover(Entrada(Started));
         jugador.OnMover(Entrada(Performed, 1, 0));
+        jugador.OnDisparar(Entrada(Started));
         jugador.OnMover(Entrada(Canceled));
-        Disparar();
+        jugador.OnDisparar(Entrada(Canceled));
         Motor.Avanzar(0.1f);
         Assert.Equal(Vector2.zero, cuerpo.linearVelocity);
         Assert.True(Proyectil.transform.position.x > jugador.transform.position.x);
@@ -138,7 +139,7 @@ public class PruebasNivel
         Assert.Equal([false, false, true], IconosVisibles);
         vida.PerderVida(1);
         vida.PerderVida(1);
-        Assert.Equal([false, false, false], IconosVisibles);
+        Assert.Equal([false, false, true], IconosVisibles);
 
         Motor.Avanzar(2.9f);
         Assert.Same(jugador.gameObject, GameObject.Find("Jugador"));
@@ -188,7 +189,7 @@ public class PruebasNivel
         jugador.OnMover(Entrada(Canceled));
         Motor.Avanzar(0.1f);
         Assert.True(estado.Checar(Estado.Golpear));
-        Assert.Equal(5f, jugador.GetComponent<Rigidbody2D>().linearVelocity.x);
+        Assert.Equal(0f, jugador.GetComponent<Rigidbody2D>().linearVelocity.x);
     }
 
     [Fact]
