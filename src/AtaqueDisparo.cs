@@ -20,10 +20,10 @@ public class AtaqueDisparo : Ataque
 
     public override void Atacar()
     {
-        GameObject IP = Instantiate(Proyectil, gameObject.transform.position, Quaternion.identity);
+        GameObject proyectil = Instantiate(Proyectil, gameObject.transform.position, Quaternion.identity);
 
         // The prefab must carry a Proyectil component; direction is passed here because spawn
         // rotation is always identity.
-        IP.GetComponent<Proyectil>().AsignarValores(TipoAtaque.Daño, DireccionDerecha ? Vector2.right : Vector2.left);
+        proyectil.GetComponent<Proyectil>().AsignarValores(TipoAtaque.Daño, DireccionDerecha ? Vector2.right : Vector2.left);
     }
 }

@@ -6,7 +6,7 @@ public class AtaqueDisparoJugador : AtaqueDisparo
 {
     private MovimientoJugador MovimientoJugador = null;
     private bool Disparando{ get; set; } = false;
-    private Coroutine Coroutine { get; set; } = null;
+    private Coroutine RefrescarAtaqueCoroutine { get; set; } = null;
     private CambioEstado EstadoJugador { get; set;}
     public void Start()
     {
@@ -34,8 +34,8 @@ public class AtaqueDisparoJugador : AtaqueDisparo
             base.TerminarAtaque();
 
             // Only one refresh runs at a time, so repeated releases never stack timers.
-            if (Coroutine == null)
-                Coroutine = StartCoroutine(RefrescarAtaque());
+            if (RefrescarAtaqueCoroutine == null)
+                RefrescarAtaqueCoroutine = StartCoroutine(RefrescarAtaque());
 
             // A release during a strike leaves the strike's state.
             if (EstadoJugador.Checar(Estado.Ninguno) || EstadoJugador.Checar(Estado.Disparar) || EstadoJugador.Checar(Estado.Mover))
@@ -50,6 +50,6 @@ public class AtaqueDisparoJugador : AtaqueDisparo
         // shot unlocks after 0.9 seconds.
         yield return new WaitForSeconds(this.TipoAtaque.TiempoEntreAtaque * 0.9f);
         Disparando = false;
-        Coroutine = null;
+        RefrescarAtaqueCoroutine = null;
     }
 }
