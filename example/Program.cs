@@ -75,7 +75,7 @@ Motor.Avanzar(3f);
 Console.WriteLine("   3 s después de morir");
 Informe();
 
-Console.WriteLine("5. La mosca muere con la torreta en marcha");
+Console.WriteLine("7. La mosca muere con la torreta en marcha");
 GameObject.Find("Mosca").GetComponent<Torreta>().ComenzarAtaque();
 Motor.Avanzar(0.8f);
 GameObject.Find("Mosca").GetComponent<VidaMinium>().PerderVida(2);
@@ -85,7 +85,7 @@ Motor.Avanzar(3f);
 Console.WriteLine("   3 s después");
 Informe();
 
-Console.WriteLine("7. El puente y las puertas");
+Console.WriteLine("8. El puente y las puertas");
 var musica = GameObject.Find("Musica").GetComponent<MusicaAmbiental>();
 musica.ReproducirMusica2();
 musica.ReproducirMusicaBoss();
